@@ -173,17 +173,15 @@ public class AdsNetwork : MonoBehaviour {
 	{
         
 		if (PlayerPrefs.GetInt ("RemoveAds", 0) == 0) {
-            // With "unity" priority the order is still AdMob first, then Unity, the same as
-            // "admob".
             if (priority.Equals("unity"))
             {
-                if (admob && admobInterstitial.IsLoaded())
-                {
-                    admobInterstitial.Show();
-                }
-                else if (unity && Advertisement.IsReady())
+                if (unity && Advertisement.IsReady())
                 {
                     Advertisement.Show();
+                }
+                else if (admob && admobInterstitial.IsLoaded())
+                {
+                    admobInterstitial.Show();
                 }
                 else if (chartboost && Chartboost.hasInterstitial(CBLocation.HomeScreen))
                 {
