@@ -67,7 +67,7 @@ public class AdsNetwork : MonoBehaviour {
 	void LoadAdmobBanner ()
 	{
         // A RemoveAds value of 0 means ads are allowed; when ads are removed bannerView stays
-        // null, so Show, Hide and Destroy would throw.
+        // null, and Show, Hide and Destroy do nothing.
         if(PlayerPrefs.GetInt("RemoveAds", 0) == 0) {
         	bannerView = new BannerView (admobBannerId, AdSize.Banner, AdPosition.Top);
 			AdRequest request = new AdRequest.Builder ().Build ();
@@ -77,17 +77,17 @@ public class AdsNetwork : MonoBehaviour {
 
 	public static void ShowAdmobBanner ()
 	{
-		bannerView.Show ();
+		bannerView?.Show ();
 	}
 
 	public static void HideAdmobBanner ()
 	{
-		bannerView.Hide ();
+		bannerView?.Hide ();
 	}
 
 	public static void DestroyAdmobBanner ()
 	{
-		bannerView.Destroy ();
+		bannerView?.Destroy ();
 	}
 
 	void LoadAdmobInterstitial ()
@@ -102,7 +102,9 @@ public class AdsNetwork : MonoBehaviour {
 
 	void HandleAdmobInterstitialOnAdClosed (object sender, EventArgs args)
 	{
-		// Builds a new InterstitialAd and handler each time rather than reusing the closed one.
+		// Builds a new InterstitialAd and handler each time rather than reusing the closed one,
+		// which is destroyed first.
+		admobInterstitial.Destroy ();
 		LoadAdmobInterstitial ();
 	}
 

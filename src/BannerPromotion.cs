@@ -18,9 +18,9 @@ public class BannerPromotion : MonoBehaviour
 
     private void OnEnable()
     {
-        // Starts at 1 each time the object is enabled, but the first wait means Ad1 must already
-        // be the Image sprite.
+        // Starts at 1 each time the object is enabled, showing Ad1 and its indicator.
         adId = 1;
+        LoadAd();
         adLoop = AdLoop();
         StartCoroutine(adLoop);
 

@@ -70,5 +70,7 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("AdMob: interstitial shown");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy() => Console.WriteLine("AdMob: interstitial destroyed");
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -125,8 +126,8 @@ public class AdsNetworkTests : SceneTests
         }
         Assert.Equal(new[]
         {
-            "AdMob: interstitial shown", "AdMob: interstitial loaded YOUR_ADMOB_INTERSTITIAL_ID",
-            "AdMob: interstitial shown", "AdMob: interstitial loaded YOUR_ADMOB_INTERSTITIAL_ID",
+            "AdMob: interstitial shown", "AdMob: interstitial destroyed", "AdMob: interstitial loaded YOUR_ADMOB_INTERSTITIAL_ID",
+            "AdMob: interstitial shown", "AdMob: interstitial destroyed", "AdMob: interstitial loaded YOUR_ADMOB_INTERSTITIAL_ID",
             "StartApp: interstitial shown", "StartApp: interstitial loaded",
             "StartApp: interstitial shown", "StartApp: interstitial loaded"
         }, Output());
@@ -162,8 +163,13 @@ public class AdsNetworkTests : SceneTests
     public void RemoveAdsHoldsBackBannerInterstitialsAndSplashButNotRewardedVideos()
     {
         PlayerPrefs.SetInt("RemoveAds", 1);
+        // As in a new session, where no banner has been made yet.
+        typeof(AdsNetwork).GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         StartAds();
         ShowNonIncentiveAd("admob", network => true);
+        AdsNetwork.ShowAdmobBanner();
+        AdsNetwork.HideAdmobBanner();
+        AdsNetwork.DestroyAdmobBanner();
         string[] lines = Output();
         Assert.Contains("StartApp: interstitial loaded", lines);
         Assert.DoesNotContain(lines, line => line.StartsWith("AdMob: banner") || line.EndsWith("shown"));
