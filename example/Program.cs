@@ -51,16 +51,16 @@ public static class Program
     }
 
     /// <summary>
-    /// The banner panel: an Image showing Ad1, children 0 to 4 each holding one indicator (the
-    /// first lit), child 5 TryNow, 6 LeftArrow and 7 RightArrow.
+    /// The banner panel: an Image, children 0 to 4 each holding one indicator, child 5 TryNow,
+    /// 6 LeftArrow and 7 RightArrow.
     /// </summary>
     public static BannerPromotion Banner()
     {
         GameObject panel = new GameObject("BannerPromotion");
-        panel.AddComponent<Image>().sprite = Resources.Load<Sprite>("GFX/GamesPromotion/Banners/Ad1");
+        panel.AddComponent<Image>();
         for (int i = 0; i < 5; i++)
         {
-            Child(Child(panel, "Indicator" + (i + 1)), "Lit").SetActive(i == 0);
+            Child(Child(panel, "Indicator" + (i + 1)), "Lit");
         }
         foreach (string name in new[] { "TryNow", "LeftArrow", "RightArrow" })
         {
