@@ -65,7 +65,7 @@ public class BannerPromotion : MonoBehaviour
             case "TryNow":
                 // The bundle id comes from the parent Image's sprite name, so a renamed sprite
                 // gives an empty id and opens a link with no app.
-                string adLink = "https://play.google.com/store/apps/details?id=" + SetAdBundleId(_button.transform.parent.GetComponent<Image>().sprite);
+                string adLink = "https://play.google.com/store/apps/details?id=" + GetAdBundleId(_button.transform.parent.GetComponent<Image>().sprite);
                 Application.OpenURL(adLink);
                 break;
 
@@ -99,7 +99,7 @@ public class BannerPromotion : MonoBehaviour
         }
     }
 
-    private string SetAdBundleId(Sprite _sprite)
+    private string GetAdBundleId(Sprite _sprite)
     {
         switch (_sprite.name)
         {

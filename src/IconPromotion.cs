@@ -71,7 +71,7 @@ public class IconPromotion : MonoBehaviour
 
     public void OnButtonClick(Button _button)
     {
-        string adLink = "https://play.google.com/store/apps/details?id=" + SetIconBundleId(_button.GetComponent<Image>().sprite);
+        string adLink = "https://play.google.com/store/apps/details?id=" + GetIconBundleId(_button.GetComponent<Image>().sprite);
         Application.OpenURL(adLink);
     }
 
@@ -79,7 +79,7 @@ public class IconPromotion : MonoBehaviour
     /// Icon sprite names map to bundle ids that differ from BannerPromotion's mapping of the same
     /// names.
     /// </summary>
-    private string SetIconBundleId(Sprite _sprite)
+    private string GetIconBundleId(Sprite _sprite)
     {
         switch (_sprite.name)
         {
