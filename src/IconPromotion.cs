@@ -16,7 +16,7 @@ public class IconPromotion : MonoBehaviour
     {
         StartCoroutine(LoadIcons());
 
-        for (int i = 1; i <= 5; i++)
+        for (int i = 1; i <= iconIds.Length; i++)
         {
             iTween.PunchScale(transform.GetChild(i).gameObject, iTween.Hash("x", 0.1f, "y", 0.1f, "time", 1.5f, "loopType", iTween.LoopType.loop));
         }
@@ -26,7 +26,7 @@ public class IconPromotion : MonoBehaviour
         // A zero wait puts the first icon load off until the next frame.
         yield return new WaitForSeconds(0f);
         SetIconIds();
-        for (int i = 1; i <= 5; i++)
+        for (int i = 1; i <= iconIds.Length; i++)
         {
             transform.GetChild(i).GetComponent<Image>().sprite = Resources.Load<Sprite>(iconPath + iconIds[i - 1]);
         }
@@ -42,8 +42,7 @@ public class IconPromotion : MonoBehaviour
         for (int i = 0; i < iconIds.Length; i++)
         {
             // The integer max is exclusive, so ids range from 1 to 10.
-            int randId = Random.Range(1, 11);
-            iconIds[i] = randId;
+            iconIds[i] = Random.Range(1, 11);
         }
         // Redraws all five until none repeat. Example: drawing 5 distinct of 10 succeeds with
         // probability 10·9·8·7·6/10⁵ ≈ 0.30, so a few retries are typical.
